@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; Start and Update are empty.
+/// </summary>
+public class comboScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {	
+	}
+	// Update is called once per frame
+	void Update () {
+	}
+}
