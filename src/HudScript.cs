@@ -76,7 +76,7 @@ public class HudScript : MonoBehaviour {
 	}
 
 
-	GameObject fireButtons;
+	public GameObject fireButtons;
 
 	void OnEnable()
 	{
@@ -137,7 +137,7 @@ public class HudScript : MonoBehaviour {
 		HealthController hc=GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).GetComponent<HealthController>();
 		if(hc.health!=0 && hc.health <hc.TotalHealth)
 		{
-			hc.health+=val;
+			hc.health = Mathf.Min(hc.health + val, hc.TotalHealth);
 		}		
 		updateHealthBar(hc.health/hc.TotalHealth);
 	}

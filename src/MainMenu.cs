@@ -437,6 +437,7 @@ public class MainMenu : MonoBehaviour
         IAPScreen.MoveToPostion(0, false, 0f, () =>
         {
             IAPScreen.SendMessage("onGetCash");
+            SetIgnoreInput(false);
         });
     }
 

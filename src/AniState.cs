@@ -1,0 +1,7 @@
+/// <summary>
+/// The animator's "State" values.
+/// </summary>
+public enum AniState
+{
+	Idle
+}
