@@ -12,6 +12,8 @@ using Xunit;
 static class Play
 {
 	static StringWriter output;
+	static FieldInfo[] constants = Array.FindAll(typeof(Constants).GetFields(), f => !f.IsLiteral);
+	static object[] firstConstants = Array.ConvertAll(constants, f => f.GetValue(null));
 
 	public static string Output { get { return output.ToString(); } }
 
@@ -20,11 +22,12 @@ static class Play
 	{
 		output = new StringWriter();
 		Console.SetOut(output);
-		foreach (Type type in new[] { typeof(Constants), typeof(MoPubManager), typeof(MoPubAndroid), typeof(AdManager) })
+		foreach (Type type in new[] { typeof(MoPubManager), typeof(MoPubAndroid), typeof(AdManager) })
 			foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
 				if (!f.IsLiteral)
 					f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-		typeof(Constants).TypeInitializer.Invoke(null, null);
+		for (int i = 0; i < constants.Length; i++)
+			constants[i].SetValue(null, firstConstants[i]);
 		string file = Path.GetTempFileName();
 		File.WriteAllLines(file, Array.ConvertAll(saves, s => s.Replace('=', '\t')));
 		Commands.Boot(file);
