@@ -171,6 +171,9 @@ public class MenuTests
 		Assert.False(Menu.isIAPView);
 		Assert.NotEqual(Vector3.zero, Play.At("IAPScreen"));
 		Assert.False(Application.quitRequested);
+		Play.Run("MainMenu OnAdCoinsPressed", "wait 1");
+		Assert.Equal(Vector3.zero, Play.At("IAPScreen"));
+		Assert.True(Play.Shown("coinOffers") && Menu.isIAPView);
 	}
 
 	[Fact]
