@@ -32,17 +32,18 @@ public class LevelButtonsInitializer : MonoBehaviour
 
 	void OnEscapePressed()
 	{
-		showLevels(Constants.GAME_MODE.SERIAL, FindObjectOfType<MainMenu>().LevelScreen);
+		MainMenu menu = FindObjectOfType<MainMenu>();
+		showLevels(menu, Constants.GAME_MODE.SERIAL, menu.LevelScreen);
 	}
 
 	void OnRiotPressed()
 	{
-		showLevels(Constants.GAME_MODE.RIOT, FindObjectOfType<MainMenu>().RiotLevelScreen);
+		MainMenu menu = FindObjectOfType<MainMenu>();
+		showLevels(menu, Constants.GAME_MODE.RIOT, menu.RiotLevelScreen);
 	}
 
-	void showLevels(Constants.GAME_MODE mode, AnimateTweenUsingPositionArray levelScreen)
+	void showLevels(MainMenu menu, Constants.GAME_MODE mode, AnimateTweenUsingPositionArray levelScreen)
 	{
-		MainMenu menu = FindObjectOfType<MainMenu>();
 		Constants.SelectedGameMode = mode;
 		menu.LevelsMain.MoveToPostion(1, false, 0f);
 		levelScreen.MoveToPostion(0, false, 0f);

@@ -30,7 +30,7 @@ public class RuleTests
 		PlayerPrefs.SetString("EnergyTime", (now - 1300).ToString());
 		Assert.Equal(2, EnergyManager.EnergyValue);
 		Assert.Equal(8 * 600 - 100f, EnergyManager.RemainingSeconds, 0);
-		Assert.False(EnergyManager.HasEnoughEnergyToPlay() == false);
+		Assert.True(EnergyManager.HasEnoughEnergyToPlay());
 		PlayerPrefs.SetString("EnergyTime", (now - 100000).ToString());
 		Assert.Equal(10, EnergyManager.EnergyValue);
 		PlayerPrefs.SetInt("Energy", 0);
