@@ -20,6 +20,7 @@ public class AIController : MonoBehaviour
 		player = GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).transform;
 		defaultLocation = transform.position;
 		GetComponent<EnemyAlertOnDeathAI>().SetupDeathCallBack(GetComponent<HealthController>());
+		GetComponent<HealthController>().onDeath += go => Constants.lastSurvKilled++;
 	}
 
 	void Update()

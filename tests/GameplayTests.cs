@@ -64,15 +64,13 @@ public class GameplayTests
 	[Fact]
 	public void SurvivalKeepsItsBestOnlyWhenBeaten()
 	{
-		Play.Castle("SurvivalMax=4");
+		Play.Castle("SurvivalMax=2");
 		Constants.SelectedGameMode = Constants.GAME_MODE.SURVIVAL;
-		Constants.lastSurvKilled = 3;
-		Play.Run("Player ApplyDamage 100");
-		Assert.Equal(4, PreferenceManager.getSurvivalMax());
+		Play.Run("HudScript onMissionContinuePressed", "Enemy1 ApplyDamage 100", "Player ApplyDamage 100");
+		Assert.Equal(2, PreferenceManager.getSurvivalMax());
 		PlayerHealth.health = 10;
-		Constants.lastSurvKilled = 6;
-		Play.Run("Player ApplyDamage 100");
-		Assert.Equal(6, PreferenceManager.getSurvivalMax());
+		Play.Run("Enemy2 ApplyDamage 100", "Enemy3 ApplyDamage 100", "Player ApplyDamage 100");
+		Assert.Equal(3, PreferenceManager.getSurvivalMax());
 	}
 
 	[Fact]
