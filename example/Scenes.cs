@@ -165,8 +165,8 @@ public static class Scenes
 		Pickup("CashBonus", Bonus.BonusType.CASH, 50).tag = "CashBonus";
 		Pickup("HealthBonus", Bonus.BonusType.HEALTH, 20);
 		Pickup("TimeBonus", Bonus.BonusType.TIME, 10);
-		GameObject drink = new GameObject("EnergyDrink", typeof(Collider), typeof(PowerupScript));
-		Child(drink, "Can", typeof(MeshRenderer));
+		foreach (string drink in new[] { "EnergyDrink", "EnergyDrink2" })
+			Child(new GameObject(drink, typeof(Collider), typeof(PowerupScript)), "Can", typeof(MeshRenderer));
 
 		Fill(new GameObject("AnimateMask", typeof(AnimateMask)).GetComponent<AnimateMask>(), "ScalingObject").targetPosition = new Vector3(5, 0, 0);
 		Fill(new GameObject("AnimateMaskPulse", typeof(AnimateMask)).GetComponent<AnimateMask>());

@@ -147,6 +147,7 @@ public class HudScript : MonoBehaviour {
 	{
 		TimeToComplete_Timer+=val;
 		rate=1f/(TimeToComplete_Timer*1f);
+		i_timerBar = 1f;
 	}
 	
 	public void onPlayerHit(float health,float MaxHealth)
@@ -283,6 +284,7 @@ public class HudScript : MonoBehaviour {
 
 	public void gameOver()
 	{
+		StopCoroutine("startTimer");
 		Methods.resumeGame();
 		GameObject.FindGameObjectWithTag("BackGroundMusic").GetComponent<AudioSource>().volume=0f;
 		playerLoose.Play();

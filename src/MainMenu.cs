@@ -562,6 +562,7 @@ public class MainMenu : MonoBehaviour
 
     void OnEnergyRefillCanceled()
     {
+        isEnergyView = false;
         FindObjectOfType<SoundManager>().Play(SoundManager.Sound.PanelWhoosh);
         Energy.MoveToPostion(1, false, 0f);
     }

@@ -22,6 +22,7 @@ public class PowerupScript : MonoBehaviour {
 		animator = player.GetComponent<Animator>();
 		initialAnimSpeed = animator.speed ;
 		_EnergyEffect = player.GetComponentInChildren<EnergyMode>() ;
+		_EnergyEffect.SetEnergyMode(false);
 	}
 	
 	// Update is called once per frame
@@ -34,13 +35,9 @@ public class PowerupScript : MonoBehaviour {
 			{
 				startTimer = false;
 				animator.speed = initialAnimSpeed; 
+				// The effect is shared by every pickup, so it is switched off once, here and at Start.
+				_EnergyEffect.SetEnergyMode(false);
 			}
-		}
-		else
-		{
-			// With no timer running, the effect is forced off every frame, both before pickup and
-			// on the frame after the timer ends.
-			_EnergyEffect.SetEnergyMode(false);
 		}
 	}
 

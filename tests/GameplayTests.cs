@@ -49,6 +49,7 @@ public class GameplayTests
 	public void PlayerDeathStopsEnemiesAndShowsTheFailScreen()
 	{
 		Play.Castle();
+		Hud.timeToComplete = 5;
 		Play.Run("HudScript onMissionContinuePressed", "Player ApplyDamage 40");
 		Assert.Equal(0.4f, Play.Get<tk2dUIProgressBar>("healthBar").Value, 3);
 		Play.Run("Player ApplyDamage 100", "wait 3");
@@ -59,6 +60,7 @@ public class GameplayTests
 		Assert.False(Play.Shown("levelFailComplete"));
 		Play.Run("wait 8");
 		Assert.True(Play.Shown("levelFailComplete"));
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(Play.Output, "playerLoose plays"));
 	}
 
 	[Fact]
@@ -182,6 +184,7 @@ public class GameplayTests
 	public void EnergyDrinkSpeedsThePlayerForItsTime()
 	{
 		Play.Castle();
+		Assert.False(Play.Shown("ChildEffect"));
 		Play.Run("touch Player EnergyDrink");
 		Assert.Equal(1.5f, Play.Get<Animator>("Player").speed);
 		Assert.True(Play.Shown("ChildEffect"));
