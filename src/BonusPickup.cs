@@ -19,10 +19,8 @@ public class BonusPickup : MonoBehaviour {
 	{
 		if(hit.transform.GetComponent<Bonus>() != null)
 		{
-			// SendMessage reaches giveBonus even though it is private; the value read afterwards
-			// is unused.
+			// SendMessage reaches giveBonus even though it is private.
 			hit.transform.SendMessage("giveBonus", SendMessageOptions.DontRequireReceiver);
-			int bonusValue = hit.transform.GetComponent<Bonus>().value;
 		}
 	}
 	

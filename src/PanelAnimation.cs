@@ -29,7 +29,6 @@ public class PanelAnimation : MonoBehaviour {
 	IEnumerator AnimateStars()
 	{
 		int i = 0;
-		int l = stars.Length;
 
 		while(true)
 		{
