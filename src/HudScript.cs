@@ -146,7 +146,7 @@ public class HudScript : MonoBehaviour {
 	public void onTimePicked(int val)
 	{
 		TimeToComplete_Timer+=val;
-		rate=1f/(TimeToComplete_Timer*1f);
+		rate=1f/TimeToComplete_Timer;
 		i_timerBar = 1f;
 	}
 	
@@ -189,7 +189,7 @@ public class HudScript : MonoBehaviour {
 
 	IEnumerator TimerProgress()
 	{
-		rate = 1f / (timeToComplete * 1f);
+		rate = 1f / timeToComplete;
 		i_timerBar = 1f;
 		while(i_timerBar > 0f)
 		{

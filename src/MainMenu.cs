@@ -179,7 +179,7 @@ public class MainMenu : MonoBehaviour
         // p=3, q=10 gives a width of 0.3. Both start at 1 in case the call leaves them unchanged.
         int l = PreferenceManager.getXP_LEVEL(ref p, ref q);
         levelNumber.text = l.ToString();
-        levelBar.localScale = new Vector3((float)p / (float)q, 1f, 1f);
+        levelBar.localScale = new Vector3((float)p / q, 1f, 1f);
 
 		InAppHandler.initialize ();
 
