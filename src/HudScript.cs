@@ -351,12 +351,12 @@ public class HudScript : MonoBehaviour {
 
 			onPlayerHit(20,20);
 
-			Controller3DExample playerse = player.GetComponent<Controller3DExample>();
-			playerse.enabled = true;
+			Controller3DExample playerController = player.GetComponent<Controller3DExample>();
+			playerController.enabled = true;
 
-			playerse.playerAnim.enabled = false;
-			playerse.playerAnim.enabled = true;
-			playerse.playerAnim.SetInteger ("State", (int)AniState.Idle);
+			playerController.playerAnim.enabled = false;
+			playerController.playerAnim.enabled = true;
+			playerController.playerAnim.SetInteger ("State", (int)AniState.Idle);
 
 			Constants.isGameOver = false;
 			hudItems.SetActive (true);
@@ -366,7 +366,7 @@ public class HudScript : MonoBehaviour {
 
 			player.GetComponent<AttackAnimationEventReciever>().weapon.GetComponent<Rigidbody> ().isKinematic = false;
 			player.GetComponent<Controller3DExample>().enabled = true;
-			playerse.isDead = false;
+			playerController.isDead = false;
 
 			GameObject[] Enemies = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
 			foreach (GameObject Enemy in Enemies) {
@@ -523,9 +523,9 @@ public class HudScript : MonoBehaviour {
 
 		int playerCash=PreferenceManager.getPlayerCash();
 		GameObject[] gameCash=GameObject.FindGameObjectsWithTag("CashBonus");
-		foreach(GameObject yy in gameCash)
+		foreach(GameObject cashBonus in gameCash)
 		{
-			collectedCash+=yy.GetComponent<Bonus>().value;
+			collectedCash+=cashBonus.GetComponent<Bonus>().value;
 		}
 
 		PreferenceManager.setPlayerCash (playerCash + collectedCash + LevelCash);
