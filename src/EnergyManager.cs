@@ -7,8 +7,8 @@ using UnityEngine;
 /// </summary>
 public static class EnergyManager
 {
-	const int MAX_ENERGY = 10;
-	const int SECONDS_PER_UNIT = 600;
+	public const int MAX_ENERGY = 10;
+	public const int SECONDS_PER_UNIT = 600;
 
 	static long Now
 	{

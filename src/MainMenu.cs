@@ -529,12 +529,12 @@ public class MainMenu : MonoBehaviour
         isEnergyView = true;
         // Shows remaining time in 600-second blocks, rounded up by adding one after truncation.
         // For example, 1250 seconds gives 2 + 1 = 3, and 0 seconds shows 1.
-        int seconds = (int)(EnergyManager.RemainingSeconds / 600f) + 1;
+        int seconds = (int)(EnergyManager.RemainingSeconds / EnergyManager.SECONDS_PER_UNIT) + 1;
         energyTime.text = seconds + "";
-        // 10 is treated as full energy. The refill button is shown only below that.
-        energyFillButton.SetActive(EnergyManager.EnergyValue < 10f);
+        // The refill button is shown only below full energy.
+        energyFillButton.SetActive(EnergyManager.EnergyValue < EnergyManager.MAX_ENERGY);
 
-        if (EnergyManager.EnergyValue == 10f)
+        if (EnergyManager.EnergyValue == EnergyManager.MAX_ENERGY)
         {
             energyFillText.text = "YOUR ENERGY IS CURRENTLY FULL";
             energyTime.text = " ";
