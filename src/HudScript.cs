@@ -327,7 +327,7 @@ public class HudScript : MonoBehaviour {
 		} else
 			yield return new WaitForSeconds (2f);
 
-			levelFailComplete.gameObject.SetActive (true);
+			levelFailComplete.SetActive (true);
 
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:MainMenuScreen:PlayButtonMainMenu:LevelScreen:"+Constants.Return_Game_Mode()+"Mission"+Constants.Selected_Level+":Fail");
 		SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.Return_Game_Mode()+"Mission"+Constants.Selected_Level+":Fail");
@@ -360,7 +360,7 @@ public class HudScript : MonoBehaviour {
 
 			Constants.isGameOver = false;
 			hudItems.SetActive (true);
-			levelFailComplete.gameObject.SetActive (false);
+			levelFailComplete.SetActive (false);
 			if (cameraEffect2)
 				cameraEffect2.SetActive (false);
 
@@ -594,7 +594,7 @@ public class HudScript : MonoBehaviour {
 			}
 
 		}
-		levelFailComplete.gameObject.SetActive(true);
+		levelFailComplete.SetActive(true);
 
 	}
 

@@ -204,12 +204,12 @@ public class MainMenu : MonoBehaviour
 
     void hideTapdaqAd()
     {
-        FindObjectOfType<TapdaqManager>().GetComponent<TapdaqManager>().HideMainMenuAd();
+        FindObjectOfType<TapdaqManager>().HideMainMenuAd();
     }
 
     void showTapdaqAd()
     {
-        FindObjectOfType<TapdaqManager>().GetComponent<TapdaqManager>().showMainMenu();
+        FindObjectOfType<TapdaqManager>().showMainMenu();
     }
 
     void onStorePressed()
@@ -222,7 +222,7 @@ public class MainMenu : MonoBehaviour
 
         // Scrolls the store to the equipped item at 0.1 per slot. Item 3 gives 0.2, and item 0 is
         // held at 0 instead of going negative.
-        StoreScreen.gameObject.GetComponentInChildren<tk2dUIScrollableArea>().SetScrollPercentWithoutEvent((i - 1 == -1 ? 0 : i - 1) * 0.1f);
+        StoreScreen.GetComponentInChildren<tk2dUIScrollableArea>().SetScrollPercentWithoutEvent((i - 1 == -1 ? 0 : i - 1) * 0.1f);
 
         currentView = View.STORE;
         BackButton.MoveToPostion(0, false, 0f);
