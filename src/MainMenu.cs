@@ -177,8 +177,8 @@ public class MainMenu : MonoBehaviour
         int p = 1, q = 1;
         // p and q come back through ref as progress within the level. The bar scales by p/q, so
         // p=3, q=10 gives a width of 0.3. Both start at 1 in case the call leaves them unchanged.
-        int l = PreferenceManager.getXP_LEVEL(ref p, ref q);
-        levelNumber.text = l.ToString();
+        int xpLevel = PreferenceManager.getXP_LEVEL(ref p, ref q);
+        levelNumber.text = xpLevel.ToString();
         levelBar.localScale = new Vector3((float)p / q, 1f, 1f);
 
 		InAppHandler.initialize ();
